@@ -1,0 +1,7 @@
+public interface IInteractible
+{
+    /// <summary>
+    /// Returns whether the object entered an active interaction state.
+    /// </summary>
+    bool Interact();
+}
