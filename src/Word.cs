@@ -9,6 +9,7 @@ public class Word : MonoBehaviour
 
     private void Start()
     {
+        ResetLetters();
     }
 
     private void ResetLetters()
