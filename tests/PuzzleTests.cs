@@ -21,7 +21,24 @@ public class PuzzleTests
 
     private float[] Scales => scene.Pieces.Select(p => p.localScale.x).ToArray();
     private string Selected => string.Concat(Enumerable.Range(0, 3).Where(i => Renderer(i).color == Scene.ActiveColor));
+    private (bool, bool, bool, Vector3) View => (scene.PuzzleBase.gameObject.activeSelf,
+        scene.Controls.activeInHierarchy, scene.InteractPrompt.activeSelf, scene.Camera.position);
+    private string[] Word => scene.Places.Select(p => p.sprite?.name).ToArray();
     private SpriteRenderer Renderer(int piece) => scene.Pieces[piece].GetComponent<SpriteRenderer>();
+
+    private void Press(string button, float axis)
+    {
+        Host.PressButton(button, axis);
+        Host.Frame();
+    }
+
+    private void Solve(int piece)
+    {
+        for (int i = 0; i < 30 && Scales[piece] != Scene.PieceScales[piece]; i++)
+        {
+            Press("Scale", Math.Sign(Scene.PieceScales[piece] - Scales[piece]));
+        }
+    }
 
     [Fact]
     public void SceneStartScramblesPiecesAndSelectsTheFirst()
@@ -34,5 +51,79 @@ public class PuzzleTests
         }
         Assert.Equal("0", Selected);
         Assert.False(scene.PuzzleBase.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void InteractOpensThenClosesAndOnlyAnOpenPuzzleTakesInput()
+    {
+        float[] scrambled = Scales;
+        Press("Scale", 1);
+        Press("NextPiece", 1);
+        Assert.Equal(scrambled, Scales);
+        Assert.Equal("0", Selected);
+
+        Assert.True(scene.Puzzle.Interact());
+        Assert.Equal((true, true, false, scene.Pieces[0].parent.position), View);
+        Assert.False(scene.Puzzle.Interact());
+        Assert.Equal((false, false, true, scene.Player.position), View);
+    }
+
+    [Fact]
+    public void NextPieceWrapsBothWays()
+    {
+        scene.Puzzle.Interact();
+        Press("NextPiece", -1);
+        Assert.Equal("2", Selected);
+        Assert.Contains("Sound: Typing", output.ToString());
+        Press("NextPiece", 1);
+        Press("NextPiece", 1);
+        Assert.Equal("1", Selected);
+    }
+
+    [Fact]
+    public void ScaleStepsStopBeforeTheLimitsAndSnapWhenSolved()
+    {
+        scene.Puzzle.Interact();
+        float away = Math.Sign(Scales[0] - Scene.PieceScales[0]);
+        for (int i = 0; i < 20; i++) Press("Scale", away);
+        Assert.InRange(Math.Abs((away > 0 ? 1f : 0.25f) - Scales[0]), 0.001f, 0.051f);
+
+        Solve(0);
+        Assert.Equal(Scene.PieceScales[0], Scales[0]);
+        Assert.Contains("The current piece was solved!", output.ToString());
+        Press("Scale", 1);
+        Assert.Equal(Scene.PieceScales[0], Scales[0]);
+    }
+
+    [Fact]
+    public void SolvingEveryPieceShowsTheLetterAndEndsThePuzzle()
+    {
+        scene.Puzzle.Interact();
+        for (int i = 0; i < 3; i++)
+        {
+            Solve(i);
+            Press("NextPiece", 1);
+        }
+        Assert.Equal(new[] { null, "O", null, null }, Word);
+        Assert.Equal("2", Selected);
+        Assert.False(scene.Controls.activeInHierarchy);
+        Assert.Equal(scene.Player.position, scene.Camera.position);
+        Assert.EndsWith("Sound: Success" + Environment.NewLine, output.ToString());
+    }
+
+    [Fact]
+    public void NumberKeysShowTheirLettersUntilTheWordIsComplete()
+    {
+        Assert.Equal(new string[4], Word);
+        Host.PressKey(KeyCode.Alpha3);
+        Host.Frame();
+        Assert.Equal(new[] { null, null, "R", null }, Word);
+        Assert.EndsWith("Word Complete :: False" + Environment.NewLine, output.ToString());
+        Host.PressKey(KeyCode.Alpha1);
+        Host.PressKey(KeyCode.Alpha2);
+        Host.PressKey(KeyCode.Alpha4);
+        Host.Frame();
+        Assert.Equal(new[] { "W", "O", "R", "D" }, Word);
+        Assert.EndsWith("Word Complete :: True" + Environment.NewLine, output.ToString());
     }
 }
