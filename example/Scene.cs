@@ -76,8 +76,11 @@ public class Scene
     /// </summary>
     private static void Set(object target, string field, object value)
     {
-        System.Type type = target.GetType();
-        while (type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic) == null) type = type.BaseType;
-        type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+        FieldInfo info = null;
+        for (System.Type type = target.GetType(); info == null; type = type.BaseType)
+        {
+            info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic);
+        }
+        info.SetValue(target, value);
     }
 }

@@ -168,9 +168,12 @@ public static class Host
         foreach (MonoBehaviour b in behaviours.ToArray().Where(b => b.gameObject.activeInHierarchy))
         {
             mark(b);
-            Type type = b.GetType();
-            while (type != typeof(MonoBehaviour) && type.GetMethod(method, Declared) == null) type = type.BaseType;
-            type.GetMethod(method, Declared)?.Invoke(b, null);
+            MethodInfo info = null;
+            for (Type type = b.GetType(); info == null && type != typeof(MonoBehaviour); type = type.BaseType)
+            {
+                info = type.GetMethod(method, Declared);
+            }
+            info?.Invoke(b, null);
         }
     }
 }
