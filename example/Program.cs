@@ -1,5 +1,5 @@
-// Plays Unity's part: builds the scene, runs one frame, then one frame per line read, with its keys
-// pressed, and prints what the screen shows.
+// Plays Unity's part: builds the scene, runs a frame, then one per line read with its keys pressed,
+// and prints what the screen shows.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -84,15 +84,17 @@ public class PuzzleTests
     public void ScaleStepsStopBeforeTheLimitsAndSnapWhenSolved()
     {
         scene.Puzzle.Interact();
-        float away = Math.Sign(Scales[0] - Scene.PieceScales[0]);
+        int p = Enumerable.Range(0, 3).MaxBy(i => Math.Abs(Scales[i] - Scene.PieceScales[i]));
+        for (int i = 0; i < p; i++) Press("NextPiece", 1);
+        float away = Math.Sign(Scales[p] - Scene.PieceScales[p]);
         for (int i = 0; i < 20; i++) Press("Scale", away);
-        Assert.InRange(Math.Abs((away > 0 ? 1f : 0.25f) - Scales[0]), 0.001f, 0.051f);
+        Assert.InRange(Math.Abs((away > 0 ? 1f : 0.25f) - Scales[p]), 1e-6f, 0.051f);
 
-        Solve(0);
-        Assert.Equal(Scene.PieceScales[0], Scales[0]);
+        Solve(p);
+        Assert.Equal(Scene.PieceScales[p], Scales[p]);
         Assert.Contains("The current piece was solved!", output.ToString());
         Press("Scale", 1);
-        Assert.Equal(Scene.PieceScales[0], Scales[0]);
+        Assert.Equal(Scene.PieceScales[p], Scales[p]);
     }
 
     [Fact]

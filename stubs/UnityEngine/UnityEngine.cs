@@ -98,7 +98,7 @@ public class AudioSource : Component
     public void PlayOneShot(AudioClip clip) => Console.WriteLine("Sound: " + clip.name);
 }
 
-public record struct Color(float r, float g, float b, float a = 1f);
+public record struct Color(float r, float g, float b);
 public record struct Vector3(float x, float y, float z);
 
 public static class Mathf
