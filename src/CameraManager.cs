@@ -6,31 +6,19 @@ public class CameraManager : MonoBehaviour
 
     [SerializeField] private Transform cameraTransform;
     [SerializeField] private Transform player;
-    private Transform target;
 
     private void Awake()
     {
         Instance = this;
     }
 
-    /// <summary>
-    /// Puts the camera on the puzzle's pieces; called while they are already in view, it goes back
-    /// to the player.
-    /// </summary>
     public void ChangeToPuzzle(Transform pieces)
     {
-        if (target == pieces) ChangeToPlayer();
-        else LookAt(pieces);
+        cameraTransform.position = pieces.position;
     }
 
     public void ChangeToPlayer()
     {
-        LookAt(player);
-    }
-
-    private void LookAt(Transform newTarget)
-    {
-        target = newTarget;
-        cameraTransform.position = newTarget.position;
+        cameraTransform.position = player.position;
     }
 }

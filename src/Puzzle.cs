@@ -85,7 +85,8 @@ public abstract class Puzzle : MonoBehaviour, IInteractible
             
             if (!beingSolved) GameUIManager.Instance.ToggleInteract(true);
 
-            CameraManager.Instance.ChangeToPuzzle(piecesHolder.transform);
+            if (beingSolved) CameraManager.Instance.ChangeToPuzzle(piecesHolder.transform);
+            else CameraManager.Instance.ChangeToPlayer();
         }
 
         // True only while the puzzle was opened by this call.

@@ -23,9 +23,8 @@ public class Word : MonoBehaviour
 
     public void UpdateLetter(int index)
     {
-        // The counter rises on every call, so updating the same index twice counts twice toward
-        // completion.
-        lettersCounter++;
+        // Only a place still empty counts toward completion.
+        if (wordPlaces[index].sprite == null) lettersCounter++;
         // Index must be valid for both lists; the letter sprite is taken at the same index as its
         // place.
         wordPlaces[index].sprite = wordLetters[index];
