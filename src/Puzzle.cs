@@ -85,7 +85,7 @@ public abstract class Puzzle : MonoBehaviour, IInteractible
             
             if (!beingSolved) GameUIManager.Instance.ToggleInteract(true);
 
-            if (beingSolved) CameraManager.Instance.ChangeToPuzzle(piecesHolder.transform);
+            if (beingSolved) CameraManager.Instance.ChangeToPuzzle(piecesHolder);
             else CameraManager.Instance.ChangeToPlayer();
         }
 
