@@ -12,7 +12,7 @@ public abstract class Puzzle : MonoBehaviour, IInteractible
     [SerializeField] private int letterIndexInWord;
     protected List<PuzzlePiece> pieces;
     private bool canSolve = true;
-    private float selectNextPiece;
+    private float nextPieceDirection;
     private int currentPiece;
     private bool beingSolved;
 
@@ -42,7 +42,7 @@ public abstract class Puzzle : MonoBehaviour, IInteractible
 
         if (Input.GetButtonDown("NextPiece"))
         {
-            selectNextPiece = Input.GetAxisRaw("NextPiece");
+            nextPieceDirection = Input.GetAxisRaw("NextPiece");
             SelectNextPiece();
         }
 
@@ -62,7 +62,7 @@ public abstract class Puzzle : MonoBehaviour, IInteractible
     {
         // Any negative axis steps back, anything else steps forward; the index wraps, so with 3
         // pieces 0 goes back to 2.
-        currentPiece += (selectNextPiece < 0) ? -1 : 1;
+        currentPiece += (nextPieceDirection < 0) ? -1 : 1;
 
         if (currentPiece < 0) currentPiece = pieces.Count - 1;
         else if (currentPiece >= pieces.Count) currentPiece = 0;
